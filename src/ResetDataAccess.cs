@@ -1,0 +1,15 @@
+using System;
+using UnityEngine;
+using Random = UnityEngine.Random;
+
+
+public class ResetDataAccess : MonoBehaviour
+{
+	/// <summary>
+	/// Forwards to DataManager so that a UI button can start a save reset.
+	/// </summary>
+	public void ResetData()
+	{
+		DataManager.Instance.ResetData();
+	}
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// Uses the base stage behaviour unchanged.
+/// </summary>
+public class TauController : LevelController {
+	
+}
