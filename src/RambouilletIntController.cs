@@ -37,6 +37,7 @@ public class RambouilletIntController : LevelController {
 
 		_CTM		 =GetComponent<CameraTrakerManager>();
 		_gooseFSM  = GameObject.Find("Goose_move").GetComponent<PlayMakerFSM>();
+		_jacqueFSM = GameObject.Find("Jacque_move").GetComponent<PlayMakerFSM>();
 		_newIndex	 = 0;
 		_oldIndex	 = 0;
 		ParticleRain.SetActive(false);

@@ -52,6 +52,11 @@ public partial class XMLParser : MonoBehaviour {
 	}
 
 	
+	private void _FillColumns(string name, string type)
+	{
+		Debug.Log("record "+numRecord+" : "+name+" "+type);
+	}
+
 	private void _ParseRecords()
 	{
 		Debug.Log("NEW RECORD///////////////////////////////");

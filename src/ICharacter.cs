@@ -1,0 +1,5 @@
+/// <summary>
+/// What Character implements; nothing calls through it.
+/// </summary>
+public interface ICharacter {
+}
