@@ -87,9 +87,7 @@ public static class Host
 	/// <summary>An active object by name, else an inactive one.</summary>
 	public static GameObject Find(string name)
 	{
-		return GameObject.Find(name) ?? UnityEngine.Object.FindObjectsOfType<Transform>().Select(t => t.root)
-			.SelectMany(r => r.GetComponentsInChildren<Transform>(true)).Select(t => t.gameObject).FirstOrDefault(g => g.name == name)
-			?? throw new ArgumentException("no object named " + name);
+		return GameObject.Find(name) ?? Engine.Objects.FirstOrDefault(g => g.name == name) ?? throw new ArgumentException("no object named " + name);
 	}
 
 	// A UI button, else an IMGUI button, else the object's collider under the mouse. A UI click
@@ -162,7 +160,7 @@ public static class Host
 			}
 			const BindingFlags flags = BindingFlags.Instance | BindingFlags.Public;
 			foreach (MemberInfo m in c.GetType().GetFields(flags).Cast<MemberInfo>().Concat(c.GetType().GetProperties(flags))) {
-				if (m.DeclaringType == typeof(Component) || m.DeclaringType == typeof(UnityEngine.Object) || m.DeclaringType == typeof(Behaviour)) continue;
+				if (m.DeclaringType == typeof(Component) || m.DeclaringType == typeof(UnityEngine.Object) || m.Name == "isActiveAndEnabled") continue;
 				object value;
 				try { value = m is FieldInfo f ? f.GetValue(c) : ((PropertyInfo)m).GetIndexParameters().Length == 0 ? ((PropertyInfo)m).GetValue(c) : null; }
 				catch (Exception) { continue; }

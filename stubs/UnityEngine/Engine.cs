@@ -37,6 +37,8 @@ namespace UnityEngine
 		public static void DeclareLayer(int index, string name) { layerNames[index] = name; }
 		public static void RegisterScene(string name, Action build) { if (!scenes.ContainsKey(name)) sceneOrder.Add(name); scenes[name] = build; }
 		public static void RegisterPrefab(string path, Func<GameObject> build) { prefabBuilders[path] = build; }
+		/// <summary>The scene's objects, inactive ones too, in creation order.</summary>
+		public static IEnumerable<GameObject> Objects { get { return objects.ToArray(); } }
 		public static IEnumerable<string> GuiLabels { get { return guiDrawn; } }
 		public static void ClickGui(string label) { guiClick = label; }
 
@@ -56,7 +58,7 @@ namespace UnityEngine
 		/// <summary>Destroys every object, DontDestroyOnLoad ones too, and clears input and time.</summary>
 		public static void Reset()
 		{
-			foreach (GameObject go in objects.ToArray()) DestroyNow(go);
+			DestroyNow(objects.Where(go => go.transform.parent == null).ToArray());
 			objects.Clear(); destroyQueue.Clear(); coroutines.Clear(); pending.Clear(); Physics2D.contacts.Clear(); mouseTargets.Clear();
 			prefabs.Clear(); Log.Clear(); guiDrawn.Clear();
 			pendingLevel = null; pendingAsync = null; guiClick = null; PointerOverUI = false;
@@ -71,7 +73,7 @@ namespace UnityEngine
 		{
 			if (!scenes.ContainsKey(name)) { Debug.LogError("Level '" + name + "' couldn't be loaded because it is not in the build settings."); return; }
 			if (!additive) {
-				foreach (GameObject go in objects.ToArray()) if (!go.dontDestroy && go.transform.parent == null) DestroyNow(go);
+				DestroyNow(objects.Where(go => !go.dontDestroy && go.transform.parent == null).ToArray());
 				Application.loadedLevelName = name;
 			}
 			Build(scenes[name]);
@@ -156,6 +158,17 @@ namespace UnityEngine
 			return m;
 		}
 
+		// The one-parameter method that takes a value of this type.
+		internal static MethodInfo FindMethod(Type type, string name, Type argument)
+		{
+			for (Type t = type; t != null; t = t.BaseType) {
+				MethodInfo m = t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)
+					.FirstOrDefault(x => x.Name == name && x.GetParameters().Length == 1 && x.GetParameters()[0].ParameterType.IsAssignableFrom(argument));
+				if (m != null) return m;
+			}
+			return null;
+		}
+
 		internal static void Message(Component c, string name) { MethodInfo m = FindMethod(c.GetType(), name, false); if (m != null) Call(c, m, null); }
 
 		internal static void Call(Component c, MethodInfo m, object[] args)
@@ -223,22 +236,29 @@ namespace UnityEngine
 
 		internal static void DestroyNow(Object o)
 		{
-			if (!o) return;
-			if (o is GameObject go) {
-				foreach (Transform child in go.transform.children.ToArray()) DestroyNow(child.gameObject);
-				foreach (Component c in go.components.ToArray()) if (c.awoken && c is MonoBehaviour) { if (go.activeInHierarchy) Disable(c); Message(c, "OnDestroy"); }
-				foreach (Component c in go.components) c.destroyed = true;
-				go.destroyed = true;
-				go.transform.SetParent(null, false);
-				objects.Remove(go);
-			}
-			else if (o is Component c) {
+			if (o is GameObject go) DestroyNow(new[] { go });
+			else if (o is Component c && c) {
 				if (c is Transform) { DestroyNow(c.gameObject); return; }
 				if (c.awoken && c is MonoBehaviour) { Disable(c); Message(c, "OnDestroy"); }
 				c.destroyed = true;
 				c.gameObject.components.Remove(c);
 			}
-			else o.destroyed = true;
+			else if (o) o.destroyed = true;
+		}
+
+		// OnDestroy reaches every object of the batch before any of them is gone.
+		static void DestroyNow(IEnumerable<GameObject> roots)
+		{
+			List<GameObject> all = roots.Where(r => r).SelectMany(r => r.GetComponentsInChildren<Transform>(true)).Select(t => t.gameObject).ToList();
+			foreach (GameObject go in all)
+				foreach (Component c in go.components.ToArray())
+					if (c.awoken && c is MonoBehaviour && c) { if (go.activeInHierarchy) Disable(c); Message(c, "OnDestroy"); }
+			foreach (GameObject go in all) {
+				foreach (Component c in go.components) c.destroyed = true;
+				go.destroyed = true;
+				objects.Remove(go);
+			}
+			foreach (GameObject root in roots) if (root.transform._parent != null) root.transform._parent.children.Remove(root.transform);
 			coroutines.RemoveAll(r => !r.owner);
 		}
 

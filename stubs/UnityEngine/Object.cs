@@ -174,7 +174,7 @@ namespace UnityEngine
 			bool received = false;
 			foreach (Component c in components.ToArray()) {
 				if (!(c is MonoBehaviour) || !c) continue;
-				MethodInfo m = Engine.FindMethod(c.GetType(), methodName, true);
+				MethodInfo m = (value != null ? Engine.FindMethod(c.GetType(), methodName, value.GetType()) : null) ?? Engine.FindMethod(c.GetType(), methodName, true);
 				if (m == null) continue;
 				received = true;
 				Engine.Call(c, m, m.GetParameters().Length == 1 ? new[] { value } : null);

@@ -44,6 +44,7 @@ namespace UnityEngine
 	{
 		public Vector3 min, max;
 		public Vector3 center { get { return (min + max) / 2; } }
+		public override string ToString() { return "Center: " + center + ", Extents: " + (max - min) / 2; }
 	}
 
 	public class BoxCollider2D : Collider2D
@@ -62,7 +63,10 @@ namespace UnityEngine
 
 	public class EdgeCollider2D : Collider2D
 	{
-		public Vector2[] points = { new Vector2(-0.5f, 0), new Vector2(0.5f, 0) };
+		Vector2[] _points = { new Vector2(-0.5f, 0), new Vector2(0.5f, 0) };
+
+		/// <summary>A copy each time, as in Unity.</summary>
+		public Vector2[] points { get { return (Vector2[])_points.Clone(); } set { _points = (Vector2[])value.Clone(); } }
 
 		internal override void Corners(out Vector2 min, out Vector2 max)
 		{
