@@ -268,8 +268,8 @@ public static partial class Scenes
 		GameObject hiddenObjects = Make("HiddenObjects", menu, typeof(AudioSource));
 		for (int i = 1; i <= 5; i++) {
 			GameObject slot = Make("HiddenObject" + i, hiddenObjects);
-			Add<Image>(Make("Picture", slot), image => image.sprite = Picture("menu/unknown"));
-			Make("Button", slot, typeof(Button));
+			Add<Image>(Make("HiddenObject" + i + "Picture", slot), image => image.sprite = Picture("menu/unknown"));
+			Make("HiddenObject" + i + "Button", slot, typeof(Button));
 		}
 		hiddenObjects.AddComponent<DisplayHiddenObjects>();
 

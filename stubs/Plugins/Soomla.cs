@@ -15,13 +15,13 @@ namespace Soomla.Store
 	{
 		public delegate void MarketPurchase(PurchasableVirtualItem pvi, string payload, Dictionary<string, string> extra);
 		public delegate void RestoreTransactionsFinished(bool success);
-		public static MarketPurchase OnMarketPurchase = delegate { };
-		public static RestoreTransactionsFinished OnRestoreTransactionsFinished = delegate { };
+		public static MarketPurchase OnMarketPurchase;
+		public static RestoreTransactionsFinished OnRestoreTransactionsFinished;
 
 		/// <summary>For tests only: the store reports a purchase.</summary>
 		public static void RaisePurchaseForTest(string itemId)
 		{
-			OnMarketPurchase(new PurchasableVirtualItem(itemId), itemId, new Dictionary<string, string>());
+			OnMarketPurchase?.Invoke(new PurchasableVirtualItem(itemId), itemId, new Dictionary<string, string>());
 		}
 	}
 
@@ -32,11 +32,25 @@ namespace Soomla.Store
 			Debug.Log("Store: purchase of " + productId + " not completed (no payment)");
 		}
 
-		/// <summary>Nothing was bought, so the restore ends with no purchase.</summary>
+		/// <summary>Nothing was bought, so the restore ends a second later with no purchase.</summary>
 		public static void RestoreTransactions()
 		{
 			Debug.Log("Store: restoring transactions");
-			StoreEvents.OnRestoreTransactionsFinished(true);
+			new GameObject("StoreAnswer").AddComponent<StoreAnswer>();
+		}
+	}
+
+	// The store's answer arrives later, as from the network.
+	class StoreAnswer : MonoBehaviour
+	{
+		float start = -1;
+
+		void Update()
+		{
+			if (start < 0) start = Time.realtimeSinceStartup;
+			if (Time.realtimeSinceStartup - start < 1f) return;
+			Destroy(gameObject);
+			StoreEvents.OnRestoreTransactionsFinished?.Invoke(true);
 		}
 	}
 }

@@ -183,7 +183,11 @@ namespace UnityEngine
 		public static void Frame()
 		{
 			Time.Advance();
-			ForEach(b => { if (!b.started) { b.started = true; Message(b, "Start"); } });
+			// Behaviours made by a Start start in the same frame.
+			for (bool again = true; again;) {
+				again = false;
+				ForEach(b => { if (!b.started) { b.started = again = true; Message(b, "Start"); } });
+			}
 			if (Time.timeScale > 0) {
 				ForEach(b => Message(b, "FixedUpdate"));
 				Physics2D.Step();
@@ -483,6 +487,8 @@ namespace UnityEngine
 
 	public class TextAsset : Object
 	{
+		public TextAsset() { }
+		public TextAsset(string text) { this.text = text; }
 		public string text { get; internal set; }
 	}
 
