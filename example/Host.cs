@@ -112,7 +112,7 @@ public static class Host
 		}
 		else {
 			Collider2D collider = (go ?? Find(name)).GetComponent<Collider2D>();
-			Input.SetMouse(Camera.main.WorldToScreenPoint(collider.bounds.center), true);
+			Input.SetMouse(collider == null ? Input.mousePosition : Camera.main.WorldToScreenPoint(collider.bounds.center), true);
 			Engine.Frame();
 			Input.SetMouse(Input.mousePosition, false);
 			Engine.Frame();

@@ -204,9 +204,9 @@ public static partial class Scenes
 				break;
 			case "rambouillet_ext":
 				Make("Hunter_trigger", null, typeof(PlayMakerFSM));
-				GameObject horse = Make("Horse");
+				GameObject horse = Make("Horse", null, typeof(AudioSource));
 				Make("HorseBody", horse, typeof(Animator));
-				Add<HorseSoundSteps>(horse, h => { h.stepsSounds = new List<AudioClip> { Clip("sounds/blank") }; h.audioListener = francois; });
+				Add<HorseSoundSteps>(horse, h => { h.stepsSounds = new List<AudioClip> { Clip("sounds/blank") }; h.audioListener = horse; });
 				francoisCharacter.Horse = horse;
 				francoisCharacter.FrancoisContainer = francoisBody;
 				break;
