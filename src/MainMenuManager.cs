@@ -46,7 +46,7 @@ public class MainMenuManager : MonoBehaviour {
 		
     }
 
-	void Destroy()
+	void OnDestroy()
 	{
 		DataManager.OnDataInitialized -= fadeInComplete;
 	}

@@ -24,7 +24,7 @@ public class PreloaderHandler : MonoBehaviour
 		DataManager.OnDataInitialized -= _dataLoadingComplete;
 	}
 
-	void Destroy() {
+	void OnDestroy() {
 		DataManager.OnDataInitialized -= _dataLoadingComplete;
 	}
 }
