@@ -57,7 +57,7 @@ public class DataTests
 		GameData data = DataManager.Instance.GetGameData();
 		data.UnlockNextCity("Tuto");
 		data.HiddenObjectFound("reims_item_1", "Reims", "reims_ext");
-		data.GameBought = true;
+		Soomla.Store.StoreEvents.RaisePurchaseForTest("full_game");
 		data.MusicIsOn = false;
 		data.Local = "es_ES";
 

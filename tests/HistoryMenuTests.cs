@@ -11,6 +11,9 @@ public class HistoryMenuTests
 		Play.Start("scn_reims_int", data => data.HiddenObjectFound("reims_item_2", "Reims", "reims_int"));
 		Play.Run("frames 2", "send PauseControler isPause", "add scn_menu", "frames 2");
 		Assert.Equal(0f, Time.timeScale);
+		Assert.False(Host.Find("HUD").activeSelf);
+		Assert.False(Host.Find("MainCamera").activeSelf);
+		Assert.False(Host.Find("InputManager").activeSelf);
 		Assert.Equal("La ville de Reims", Play.Get<Text>("Title").text);
 		Assert.Equal(Host.Find("Reims").transform.position, Host.Find("Flag").transform.position);
 		Assert.Equal("unknown", Play.Get<Image>("HiddenObject1Picture").sprite.name);
@@ -31,6 +34,7 @@ public class HistoryMenuTests
 		Play.Run("destroy Menu", "frames 1");
 		Assert.Equal(1f, Time.timeScale);
 		Assert.True(Host.Find("HUD").activeSelf);
+		Assert.True(Host.Find("MainCamera").activeSelf);
 	}
 
 	[Fact]

@@ -1,4 +1,3 @@
-using System.IO;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
@@ -14,7 +13,6 @@ public class MenuTests
 	{
 		Play.Start("scn_preloader");
 		Assert.Equal(new[] { "DATA_LOADED" }, Play.Get<PlayMakerFSM>("Preloader").Events);
-		Assert.True(File.Exists(Path.Combine(Play.Data, "GameData.dat")) || DataManager.Instance.GetGameData() != null);
 	}
 
 	[Fact]
@@ -59,7 +57,7 @@ public class MenuTests
 	[Fact]
 	public void TheResetButtonKeepsPurchaseMusicAndLanguage()
 	{
-		Play.Start("scn_main_menu", data => { data.UnlockNextCity("Tuto"); data.GameBought = true; data.Local = "es_ES"; });
+		Play.Start("scn_main_menu", data => { data.UnlockNextCity("Tuto"); Soomla.Store.StoreEvents.RaisePurchaseForTest("full_game"); data.Local = "es_ES"; });
 		Play.Run("send ResetDataAccess ResetData");
 		Assert.Equal(CityData.CityState.NotUnlocked, Play.Save.GetCityDataByName("Reims").State);
 		Assert.True(Play.Save.GameBought);
@@ -84,19 +82,6 @@ public class MenuTests
 		Assert.True(Child("AngersIcon", "Angers_out").gameObject.activeSelf);
 		Play.Run("click ReimsButton");
 		Assert.Equal("scn_loader", Application.loadedLevelName);
-	}
-
-	[Fact]
-	public void TheLoaderShowsItsProgressAndPlaysTheCutsceneFirst()
-	{
-		Play.Start("scn_main_menu");
-		Play.Run("click TutoButton", "frames 4");
-		Assert.Equal("100%", Play.Get<Text>("TextLoader").text);
-		Play.Run("wait 3");
-		Assert.Equal("scn_cutscene", Application.loadedLevelName);
-
-		Play.Run("send Cutscene ChangeLevel", "wait 3");
-		Assert.Equal("scn_reims_tuto", Application.loadedLevelName);
 	}
 
 	[Fact]

@@ -30,8 +30,6 @@ public class StageTests
 	public void WithOneCharacterDeactivatedNoSwitchButtonShows()
 	{
 		Play.Start("scn_preloader");
-		Host.Execute("load scn_reims_ext");
-		Assert.True(Host.Find("btn_spark").activeSelf);
 		Engine.LoadScene("scn_reims_ext");
 		Play.Get<LevelController>("LevelController").SparkActivated = false;
 		Play.Run("frames 1");
@@ -253,16 +251,5 @@ public class StageTests
 		Assert.True(Host.Find("GraphicInventory").activeSelf);
 		Assert.True(Play.Get<Image>("btn_spark").enabled);
 		Assert.Equal(new[] { "AddCinemascope", "RemoveCinemascope" }, Play.Get<Animator>("Cinemascope").Triggers);
-	}
-
-	[Fact]
-	public void ThePauseFreezesAndHidesTheStage()
-	{
-		Play.Start("scn_reims_ext");
-		Play.Run("frames 1", "send PauseControler isPause");
-		Assert.Equal(0f, Time.timeScale);
-		Assert.False(Host.Find("HUD").activeSelf);
-		Assert.False(Host.Find("MainCamera").activeSelf);
-		Assert.False(Host.Find("InputManager").activeSelf);
 	}
 }

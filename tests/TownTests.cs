@@ -8,7 +8,7 @@ using Xunit;
 public class TownTests
 {
 	[Fact]
-	public void APaidTownIsBlockedWithoutThePurchaseAndOpensWithIt()
+	public void APaidTownIsBlockedUntilTheStoreReportsThePurchase()
 	{
 		Play.Start("scn_main_menu", data => data.GetCityDataByName("If").State = CityData.CityState.Unlocked);
 
@@ -16,11 +16,17 @@ public class TownTests
 		Assert.Equal("scn_main_menu", Application.loadedLevelName);
 		Assert.Equal("PanelResetSave_show", Play.Get<Animator>("Panel").State);
 
-		Play.Save.GameBought = true;
+		// The store reports the purchase: it is saved, the map drops its buy icons and button.
+		Assert.True(Host.Find("BuyButton").activeSelf);
+		StoreEvents.RaisePurchaseForTest("full_game");
+		Assert.False(Host.Find("BuyButton").activeSelf);
+		Assert.False(Host.Find("IfButton").transform.Cast<Transform>().Single(t => t.name == "BuyIcon").gameObject.activeSelf);
 		Play.Run("click IfButton");
 		Assert.Equal("scn_loader", Application.loadedLevelName);
 		Assert.Equal("If", SceneLoaderHandler.Instance.GetCityToLoad());
 		Assert.Equal("if_ext", SceneLoaderHandler.Instance.GetStageToLoad());
+		Host.Start("--data", Play.Data, "scn_preloader");
+		Assert.True(DataManager.Instance.GetGameData().GameBought);
 	}
 
 	[Fact]
@@ -28,7 +34,9 @@ public class TownTests
 	{
 		Play.Start("scn_main_menu", data => data.UnlockNextCity("Tuto"));
 
-		Play.Run("click ReimsButton", "wait 3");
+		Play.Run("click ReimsButton", "frames 4");
+		Assert.Equal("100%", Play.Get<Text>("TextLoader").text);
+		Play.Run("wait 3");
 		Assert.Equal("scn_cutscene", Application.loadedLevelName);
 		Play.Run("click ButtonShowSkip", "click ButtonSkip", "wait 3");
 		Assert.Equal("scn_reims_ext", Application.loadedLevelName);
@@ -77,21 +85,5 @@ public class TownTests
 		}
 		// Without a stage the menu opens on Azay's page.
 		Assert.Equal("La ville de Azay", Play.Get<Text>("Title").text);
-	}
-
-	[Fact]
-	public void APurchaseFromTheStoreOpensThePaidTowns()
-	{
-		Play.Start("scn_main_menu", data => data.GetCityDataByName("If").State = CityData.CityState.Unlocked);
-		Assert.True(Host.Find("BuyButton").activeSelf);
-
-		StoreEvents.RaisePurchaseForTest("full_game");
-
-		Assert.False(Host.Find("BuyButton").activeSelf);
-		Assert.False(Host.Find("IfButton").transform.Cast<Transform>().Single(t => t.name == "BuyIcon").gameObject.activeSelf);
-		Play.Run("click IfButton");
-		Assert.Equal("scn_loader", Application.loadedLevelName);
-		Host.Start("--data", Play.Data, "scn_preloader");
-		Assert.True(DataManager.Instance.GetGameData().GameBought);
 	}
 }

@@ -64,6 +64,7 @@ namespace UnityEngine
 			pendingLevel = null; pendingAsync = null; guiClick = null; PointerOverUI = false;
 			building = buildingPrefab = 0;
 			Time.Reset(); Input.Reset(); Resources.cache.Clear();
+			Random.seed = 0;
 			Application.loadedLevelName = null;
 			AudioListener.volume = 1f;
 		}
@@ -81,7 +82,7 @@ namespace UnityEngine
 		}
 
 		/// <summary>Runs a builder; Awake and OnEnable of what it makes wait until it returns.</summary>
-		public static void Build(Action build)
+		static void Build(Action build)
 		{
 			building++;
 			try { build(); } finally { building--; }
@@ -282,7 +283,7 @@ namespace UnityEngine
 
 		static GameObject CloneTree(GameObject source, Transform parent, Dictionary<Object, Object> map)
 		{
-			var go = new GameObject(source.name, true) { layer = source.layer, tag = source.tag };
+			var go = new GameObject(source.name, true) { layer = source.layer };
 			map[source] = go;
 			foreach (Component c in source.components) {
 				var n = (Component)Activator.CreateInstance(c.GetType(), true);
@@ -300,7 +301,7 @@ namespace UnityEngine
 			for (Type t = from.GetType(); t != typeof(Component); t = t.BaseType) {
 				bool engine = t.Assembly == typeof(Engine).Assembly;
 				foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)) {
-					if (f.IsNotSerialized || (!engine && !f.IsPublic && !f.IsDefined(typeof(SerializeField)))) continue;
+					if (f.IsNotSerialized || (!engine && !f.IsPublic)) continue;
 					f.SetValue(to, Remap(f.GetValue(from), map));
 				}
 			}
@@ -480,7 +481,6 @@ namespace UnityEngine
 	{
 		static void Write(string line) { Engine.Log.Add(line); Console.WriteLine(line); }
 		public static void Log(object message) { Write(message + ""); }
-		public static void LogWarning(object message) { Write("WARNING: " + message); }
 		public static void LogError(object message) { Write("ERROR: " + message); }
 		public static void LogException(Exception exception) { Write("EXCEPTION: " + exception); }
 	}
@@ -517,7 +517,7 @@ namespace UnityEngine
 				case ".png":
 					byte[] png = System.IO.File.ReadAllBytes(file);
 					var texture = new Texture2D(BigEndian(png, 16), BigEndian(png, 20)) { name = name };
-					asset = type == typeof(Sprite) ? (Object)new Sprite { texture = texture, name = name } : texture; break;
+					asset = type == typeof(Sprite) ? (Object)new Sprite { name = name } : texture; break;
 				case ".wav":
 					asset = AudioClip.FromWav(name, System.IO.File.ReadAllBytes(file)); break;
 			}
@@ -530,23 +530,18 @@ namespace UnityEngine
 	}
 
 	/// <summary>Reads a "file://" address; any other gives an error.</summary>
-	public class WWW : YieldInstruction, IDisposable
+	public class WWW : YieldInstruction
 	{
 		public string error { get; private set; }
-		public bool isDone { get { return true; } }
 		public float progress { get { return 1f; } }
-		public byte[] bytes { get; private set; }
 
 		public static WWW LoadFromCacheOrDownload(string url, int version)
 		{
 			var www = new WWW();
 			string path = url.StartsWith("file://") ? url.Substring(7) : null;
-			if (path != null && System.IO.File.Exists(path)) www.bytes = System.IO.File.ReadAllBytes(path);
-			else www.error = "Couldn't open " + url;
+			if (path == null || !System.IO.File.Exists(path)) www.error = "Couldn't open " + url;
 			return www;
 		}
-
-		public void Dispose() { }
 	}
 
 	public class GUISkin : Object { }

@@ -85,7 +85,6 @@ namespace UnityEngine
 	{
 		public AudioClip clip;
 		public bool loop;
-		public float volume = 1f;
 		public float minDistance = 1f;
 		public float maxDistance = 500f;
 		[NonSerialized] float start = float.MaxValue;
@@ -117,9 +116,7 @@ namespace UnityEngine
 
 	public class Sprite : Object
 	{
-		public Texture2D texture { get; internal set; }
-
-		public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot) { return new Sprite { texture = texture, name = texture.name }; }
+		public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot) { return new Sprite { name = texture.name }; }
 	}
 
 	public class Renderer : Component
@@ -135,10 +132,5 @@ namespace UnityEngine
 		public Color color = Color.white;
 	}
 
-	public class ParticleSystem : Component
-	{
-		public bool isPlaying { get; private set; } = true;
-		public void Play() { isPlaying = true; }
-		public void Stop() { isPlaying = false; }
-	}
+	public class ParticleSystem : Component { }
 }

@@ -23,9 +23,6 @@ namespace UnityEngine
 	[AttributeUsage(AttributeTargets.All)]
 	public class HideInInspector : Attribute { }
 
-	[AttributeUsage(AttributeTargets.Field)]
-	public class SerializeField : Attribute { }
-
 	/// <summary>Unity's base object: a destroyed one equals null and is false.</summary>
 	public class Object
 	{
@@ -51,7 +48,6 @@ namespace UnityEngine
 
 		/// <summary>Destroyed at the end of the frame.</summary>
 		public static void Destroy(Object obj) { if (Alive(obj)) Engine.destroyQueue.Add(obj); }
-		public static void Destroy(Object obj, float t) { Destroy(obj); }
 
 		public static void DontDestroyOnLoad(Object target)
 		{
@@ -60,15 +56,6 @@ namespace UnityEngine
 		}
 
 		public static Object Instantiate(Object original) { return Engine.Clone(original); }
-		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
-		{
-			Object copy = Engine.Clone(original);
-			Transform t = (copy as GameObject)?.transform ?? (copy as Component).transform;
-			t.position = position;
-			t.rotation = rotation;
-			return copy;
-		}
-		public static T Instantiate<T>(T original) where T : Object { return (T)Engine.Clone(original); }
 
 		public static Object FindObjectOfType(Type type) { return FindObjectsOfType(type).FirstOrDefault(); }
 		public static T FindObjectOfType<T>() where T : Object { return (T)FindObjectOfType(typeof(T)); }
@@ -92,7 +79,6 @@ namespace UnityEngine
 		[NonSerialized] internal bool dontDestroy;
 		[NonSerialized] private bool _activeSelf = true;
 		public int layer;
-		public string tag = "Untagged";
 
 		public GameObject() : this("New Game Object") { }
 		public GameObject(string name) : this(name, false) { }
@@ -128,11 +114,9 @@ namespace UnityEngine
 
 		public Component GetComponent(Type type) { return components.FirstOrDefault(c => type.IsInstanceOfType(c) && c); }
 		public T GetComponent<T>() { return (T)(object)GetComponent(typeof(T)); }
-		public Component GetComponent(string type) { return GetComponent(Engine.FindType(type)); }
 		public T[] GetComponents<T>() { return components.Where(c => c is T && c).Cast<T>().ToArray(); }
 
 		public T GetComponentInChildren<T>() { return GetComponentsInChildren<T>().FirstOrDefault(); }
-		public Component GetComponentInChildren(Type type) { return GetComponentsInChildren<Component>().FirstOrDefault(type.IsInstanceOfType); }
 		public T[] GetComponentsInChildren<T>(bool includeInactive = false)
 		{
 			var list = new List<T>();
@@ -192,7 +176,6 @@ namespace UnityEngine
 		public GameObject gameObject { get { return _gameObject; } }
 		public Transform transform { get { return _gameObject.transform; } }
 		public override string name { get { return _gameObject.name; } set { _gameObject.name = value; } }
-		public string tag { get { return _gameObject.tag; } set { _gameObject.tag = value; } }
 
 		public Component GetComponent(Type type) { return _gameObject.GetComponent(type); }
 		public T GetComponent<T>() { return _gameObject.GetComponent<T>(); }
@@ -224,7 +207,6 @@ namespace UnityEngine
 				if (awoken && gameObject.activeInHierarchy) Engine.Message(this, value ? "OnEnable" : "OnDisable");
 			}
 		}
-		public bool isActiveAndEnabled { get { return _enabled && gameObject.activeInHierarchy; } }
 	}
 
 	public class MonoBehaviour : Behaviour
@@ -232,7 +214,6 @@ namespace UnityEngine
 		[NonSerialized] internal bool started;
 
 		public Coroutine StartCoroutine(IEnumerator routine) { return Engine.StartCoroutine(this, routine); }
-		public void StopAllCoroutines() { Engine.coroutines.RemoveAll(c => c.owner == this); }
 
 		public static void print(object message) { Debug.Log(message); }
 	}

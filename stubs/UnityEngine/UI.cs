@@ -31,7 +31,6 @@ namespace UnityEngine.EventSystems
 	{
 		/// <summary>True while the mouse is pressed over UI.</summary>
 		public bool IsPointerOverGameObject(int pointerId) { return Engine.PointerOverUI && Input.GetMouseButton(0); }
-		public bool IsPointerOverGameObject() { return IsPointerOverGameObject(-1); }
 	}
 }
 
@@ -52,10 +51,7 @@ namespace UnityEngine.UI
 		public Sprite sprite;
 	}
 
-	public class Selectable : MonoBehaviour
-	{
-		public bool interactable = true;
-	}
+	public class Selectable : MonoBehaviour { }
 
 	public class Button : Selectable
 	{
