@@ -173,6 +173,10 @@ public class StageTests
 	public void AFoundObjectIsSavedFliesToThePurseAndIsGoneForGood()
 	{
 		Play.Start("scn_reims_ext");
+		// Its idle flash comes back to the place and size it had.
+		Play.Run("wait 3.5");
+		Assert.Equal(new Vector3(6, 2, 0), Position("reims_item_1"));
+		Assert.Equal(Vector3.one, Host.Find("reims_item_1").transform.localScale);
 		Play.Run("click reims_item_1");
 		Assert.True(Play.Save.IsHiddenObjectFound("Reims", "reims_ext", "reims_item_1"));
 		Play.Run("wait 0.6");
