@@ -60,9 +60,9 @@ public static partial class Scenes
 		return Add<Text>(Make(name, parent), t => t.text = text);
 	}
 
-	static void Camera(float size = 5f)
+	static void Camera()
 	{
-		Add<Camera>(Make("MainCamera"), c => c.orthographicSize = size);
+		Make("MainCamera", null, typeof(Camera));
 	}
 
 	static void Preloader()
