@@ -81,13 +81,6 @@ public static partial class Scenes
 		});
 	}
 
-	// The purchase popup of this screen's layout, by MainMenuManager's seven-inch rule.
-	static string PurchasePopup()
-	{
-		float w = Screen.width / Screen.dpi, h = Screen.height / Screen.dpi;
-		return (int)Mathf.Sqrt(w * w + h * h) >= 7 ? "InAppPopupTablette" : "InAppPopupMobile";
-	}
-
 	static Animator PopupAnimator(GameObject go)
 	{
 		return Add<Animator>(go, a => { a.Transitions["show"] = "show"; a.Transitions["hide"] = "hide"; });
@@ -152,7 +145,7 @@ public static partial class Scenes
 		Add<QuitPopup>(quit, q => { q.PopupName = "QuitPopup"; q.FSM = mainMenu.GetComponent<PlayMakerFSM>(); });
 
 		GameObject buy = Make("BuyButton");
-		Wire(buy, () => manager.AddPopup(PurchasePopup()));
+		Wire(buy, () => manager.AddPopup("InAppPopupTablette"));
 		Wire(Make("RestoreButton"), () => UnityEngine.Object.FindObjectOfType<StoreManager>().RestoreTransactions());
 
 		GameObject cities = Make("CityButtons");

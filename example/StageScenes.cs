@@ -92,7 +92,7 @@ public static partial class Scenes
 		GameObject camera = At(Make("MainCamera", cameraShake, typeof(Camera)), 0, 1);
 		camera.transform.localPosition = new Vector3(0, 1, -10);
 		EdgeCollider2D rail = Rail("Rail", 1);
-		Add<CameraTargetFollower>(camera, c => { c.toFollow = starting == LevelController.FRANCOIS ? francois : spark; c.leftBorder = At(Make("BorderLeft"), -50, 0).transform; c.rightBorder = At(Make("BorderRight"), 50, 0).transform; });
+		Add<CameraTargetFollower>(camera, c => { c.toFollow = francois; c.leftBorder = At(Make("BorderLeft"), -50, 0).transform; c.rightBorder = At(Make("BorderRight"), 50, 0).transform; });
 		Add<CameraRailFollower>(camera, c => c.EdgeCollider2D = rail);
 		GameObject zoom = Make("ZoomFactors");
 		Add<ZoomFactor>(At(Make("ZoomLeft", zoom), -100, 0), z => z.Zoom = 5);
@@ -220,11 +220,14 @@ public static partial class Scenes
 				rambouillet.BorderLeft = new[] { 0, 1, 2 }.Select(i => At(Make("BorderLeft" + i), -50, i * 8).transform).ToArray();
 				rambouillet.BorderRight = new[] { 0, 1, 2 }.Select(i => At(Make("BorderRight" + i), 50 - i * 10, i * 8).transform).ToArray();
 				Add<CameraTrakerManager>(level.gameObject, c => c.floors = new[] { rail, Rail("Floor1", 8), Rail("Floor2", 16) });
-				foreach (string part in new[] { "Head", "Body", "Legs" }) {
+				Func<string, GameObject[]> armor = part => {
 					GameObject[] pieces = Enumerable.Range(0, 4).Select(i => Make("Armor" + part + i)).ToArray();
 					for (int i = 1; i < 4; i++) pieces[i].SetActive(false);
-					typeof(RambouilletIntController).GetField("Armor" + part).SetValue(rambouillet, pieces);
-				}
+					return pieces;
+				};
+				rambouillet.ArmorHead = armor("Head");
+				rambouillet.ArmorBody = armor("Body");
+				rambouillet.ArmorLegs = armor("Legs");
 				break;
 		}
 	}

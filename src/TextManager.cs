@@ -88,7 +88,7 @@ public class TextManager : MonoBehaviour {
 	/// token and reloads only tuto.txt.
 	/// </summary>
 	public bool ChangeLocal(string local){
-		if (_lastLocalLoaded == local)
+		if (_fileLoaded && _lastLocalLoaded == local)
 			return true;
 		_fileLoaded = false;
 		_currentLocal = local;

@@ -30,6 +30,8 @@ public partial class XMLParser : MonoBehaviour {
 		reader.XmlResolver = null;
 		while(reader.Read())
 		{
+			if(reader.NodeType != XmlNodeType.Element)
+				continue;
 			if(reader.Name == "Column")
 			{
 				if(parseStructure)

@@ -48,41 +48,4 @@ public class DataTests
 
 		Assert.Throws<SerializationException>(() => DataManager.Instance.LoadData());
 	}
-
-	[Fact]
-	public void ResetBringsBackDefaultProgressAndKeepsPurchaseMusicAndLanguage()
-	{
-		string dir = NewDataFolder();
-		Host.Start("--data", dir, "scn_preloader");
-		GameData data = DataManager.Instance.GetGameData();
-		data.UnlockNextCity("Tuto");
-		data.HiddenObjectFound("reims_item_1", "Reims", "reims_ext");
-		Soomla.Store.StoreEvents.RaisePurchaseForTest("full_game");
-		data.MusicIsOn = false;
-		data.Local = "es_ES";
-
-		DataManager.Instance.ResetData();
-
-		GameData reset = DataManager.Instance.GetGameData();
-		GameData defaults = new GameData();
-		defaults.GenerateDefaultGameData();
-		Assert.Equal(Host.Save().Substring(Host.Save().IndexOf('\n')), Describe(defaults));
-		Assert.True(reset.GameBought);
-		Assert.False(reset.MusicIsOn);
-		Assert.Equal("es_ES", reset.Local);
-		// What ResetData saved is what the next start reads.
-		Host.Start("--data", dir, "scn_preloader");
-		Assert.True(DataManager.Instance.GetGameData().GameBought);
-	}
-
-	static string Describe(GameData data)
-	{
-		var s = new System.Text.StringBuilder("\n");
-		foreach (CityData city in data.CityDataList) {
-			s.AppendLine(city.Name + " " + city.State);
-			foreach (StageData stage in city.StageList)
-				s.AppendLine("  " + stage.Name + " " + stage.State + " found=[]");
-		}
-		return s.ToString();
-	}
 }

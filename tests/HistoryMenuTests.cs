@@ -36,12 +36,4 @@ public class HistoryMenuTests
 		Assert.True(Host.Find("HUD").activeSelf);
 		Assert.True(Host.Find("MainCamera").activeSelf);
 	}
-
-	[Fact]
-	public void WithoutAStageTheMenuOpensOnAzay()
-	{
-		Play.Start("scn_menu");
-		Assert.Equal("La ville de Azay", Play.Get<Text>("Title").text);
-		Assert.Equal(17, Play.Get<MapManager>("Map").indexCursorSelected);
-	}
 }

@@ -52,16 +52,25 @@ public class MenuTests
 		Assert.Equal("The adventures of Francois and Spark", Play.Get<Text>("Title").text);
 		Assert.Equal("en_US", Play.Save.Local);
 		Assert.Equal("no_such_token", TextManager.Instance.GetText("no_such_token"));
+		// A locale with no file, then back to the one that was loaded.
+		Play.Run("send LangManager ChangeLang xx_XX", "send LangManager ChangeLang en_US");
+		Assert.Equal("The adventures of Francois and Spark", Play.Get<Text>("Title").text);
 	}
 
 	[Fact]
 	public void TheResetButtonKeepsPurchaseMusicAndLanguage()
 	{
-		Play.Start("scn_main_menu", data => { data.UnlockNextCity("Tuto"); Soomla.Store.StoreEvents.RaisePurchaseForTest("full_game"); data.Local = "es_ES"; });
+		Play.Start("scn_main_menu", data => { data.UnlockNextCity("Tuto"); data.HiddenObjectFound("reims_item_1", "Reims", "reims_ext"); Soomla.Store.StoreEvents.RaisePurchaseForTest("full_game"); data.MusicIsOn = false; data.Local = "es_ES"; });
 		Play.Run("send ResetDataAccess ResetData");
 		Assert.Equal(CityData.CityState.NotUnlocked, Play.Save.GetCityDataByName("Reims").State);
+		Assert.False(Play.Save.GetStageDataByName("reims_ext", Play.Save.GetCityDataByName("Reims")).HiddenObjects["reims_item_1"]);
 		Assert.True(Play.Save.GameBought);
+		Assert.False(Play.Save.MusicIsOn);
 		Assert.Equal("es_ES", Play.Save.Local);
+		// What the reset saved is what the next start reads.
+		Host.Start("--data", Play.Data, "scn_preloader");
+		Assert.True(DataManager.Instance.GetGameData().GameBought);
+		Assert.Equal(CityData.CityState.NotUnlocked, DataManager.Instance.GetGameData().GetCityDataByName("Reims").State);
 	}
 
 	[Fact]
@@ -182,11 +191,11 @@ public class MenuTests
 	public void TheXmlParserLogsColumnsAndRecords()
 	{
 		Host.Start("--data", DataTests.NewDataFolder(), "scn_preloader");
-		new GameObject("Parser").AddComponent<XMLParser>().file = new TextAsset(
-			"<Table><Column name=\"id\" type=\"Int\"/><Record><Column name=\"id\" type=\"Int\"/></Record></Table>");
+		new GameObject("Parser").AddComponent<XMLParser>().file = new TextAsset("<Table><Column name=\"id\" type=\"Int\"></Column>"
+			+ "<Record><Column name=\"id\" type=\"Int\">1</Column></Record><Record><Column name=\"id\" type=\"Int\">2</Column></Record></Table>");
 		Play.Run("frames 1");
-		Assert.Contains("label = id Int", Engine.Log);
-		Assert.Contains("NEW RECORD///////////////////////////////", Engine.Log);
-		Assert.Contains("record 1 : id Int", Engine.Log);
+		Assert.Single(Engine.Log, l => l.StartsWith("label = "));
+		Assert.Equal(2, Engine.Log.Count(l => l == "NEW RECORD///////////////////////////////"));
+		Assert.Equal(new[] { "record 1 : id Int", "record 2 : id Int" }, Engine.Log.Where(l => l.StartsWith("record ")));
 	}
 }

@@ -84,12 +84,9 @@ public class StageEventTests
 	{
 		Play.Start("scn_rambouillet_ext");
 		GameObject hunter = Host.Find("Hunter_trigger");
-		hunter.SetActive(false);
-		Fsm("LevelController").FsmVariables.GetFsmBool("TrapEnabled").Value = true;
-		Play.Run("send LevelController ActiveHunter");
+		Play.Run("active Hunter_trigger false", "fsm LevelController TrapEnabled true", "send LevelController ActiveHunter");
 		Assert.False(hunter.activeSelf);
-		Fsm("LevelController").FsmVariables.GetFsmBool("TrapEnabled").Value = false;
-		Play.Run("send LevelController ActiveHunter");
+		Play.Run("fsm LevelController TrapEnabled false", "send LevelController ActiveHunter");
 		Assert.True(hunter.activeSelf);
 	}
 
@@ -156,8 +153,7 @@ public class StageEventTests
 		Play.Run("send Guard Idle");
 		Assert.Equal(new[] { "walking", "walking", "idle" }, Play.Get<Animator>("GuardBody").Triggers);
 
-		Host.Find("Cart").transform.position = new Vector3(5, 0, 0);
-		Play.Run("frames 1");
+		Play.Run("move Cart 5 0");
 		Assert.Equal(5f, Local("Platform").x, 2);
 	}
 
@@ -215,7 +211,8 @@ public class StageEventTests
 		Assert.Equal(100f, Host.Find("Panel").transform.position.y);
 		bool clicked = false;
 		Play.Get<Button>("Overlay").onClick.AddListener(() => clicked = true);
-		Play.Run("mouse down 8 0", "mouse up", "click Overlay", "wait 1");
+		Input.SetMouse(Camera.main.WorldToScreenPoint(new Vector3(8, 0, 0)), false);
+		Play.Run("click Overlay", "wait 1");
 		Assert.False(clicked);
 		Assert.True(Host.Find("Francois").transform.position.x > 1);
 	}

@@ -137,6 +137,7 @@ public class StageTests
 		Assert.Equal(-x * 0.5f, Position("PlaneNear").x, 2);
 
 		Play.Run("send LevelController DeactivateCameraFollow");
+		Assert.False(Play.Get<CameraRailFollower>("MainCamera").enabled);
 		Place("Francois", -40);
 		Play.Run("wait 1");
 		Assert.Equal(x, Position("MainCamera").x, 2);

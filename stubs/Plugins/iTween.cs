@@ -6,7 +6,7 @@ using UnityEngine;
 
 public class iTween : MonoBehaviour
 {
-	public enum EaseType { linear, easeInOutQuad, easeInCubic, easeInQuint, easeInCirc, easeOutCirc, easeInBack, easeOutBack }
+	public enum EaseType { easeInOutQuad, easeInCubic, easeInQuint, easeInCirc, easeOutCirc, easeInBack, easeOutBack }
 
 	public string type;
 	Hashtable args;
@@ -71,7 +71,7 @@ public class iTween : MonoBehaviour
 	void Begin()
 	{
 		running = true;
-		foreach (iTween other in GetComponents<iTween>())
+		foreach (iTween other in gameObject.GetComponents<iTween>())
 			if (other != this && other.running && other.type == type) Destroy(other);
 		from = Value;
 		if (type.StartsWith("shake")) {
@@ -112,7 +112,6 @@ public class iTween : MonoBehaviour
 	{
 		const float back = 1.70158f;
 		switch (args["easetype"] is EaseType e ? e : EaseType.easeOutCirc) {
-			case EaseType.linear: return t;
 			case EaseType.easeInOutQuad: return t < 0.5f ? 2 * t * t : 1 - 2 * (1 - t) * (1 - t);
 			case EaseType.easeInCubic: return t * t * t;
 			case EaseType.easeInQuint: return t * t * t * t * t;

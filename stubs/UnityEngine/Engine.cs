@@ -415,9 +415,9 @@ namespace UnityEngine
 		internal static void Reset() { timeScale = 1f; deltaTime = time = realtimeSinceStartup = 0; frameCount = 0; }
 	}
 
-	public enum SystemLanguage { Afrikaans, Arabic, Chinese, Dutch, English, French, German, Italian, Japanese, Portuguese, Russian, Spanish, Unknown }
+	public enum SystemLanguage { English, French, Spanish }
 
-	public enum RuntimePlatform { OSXEditor, OSXPlayer, WindowsPlayer, WindowsEditor, IPhonePlayer, Android, LinuxPlayer }
+	public enum RuntimePlatform { Android, LinuxPlayer }
 
 	public static class Application
 	{
@@ -456,7 +456,7 @@ namespace UnityEngine
 		public static int sleepTimeout;
 	}
 
-	public enum KeyCode { None = 0, RightArrow = 275, LeftArrow = 276 }
+	public enum KeyCode { RightArrow = 275, LeftArrow = 276 }
 
 	public static class Input
 	{
@@ -508,11 +508,11 @@ namespace UnityEngine
 			string full = System.IO.Path.Combine(Application.dataPath, "Resources", path);
 			string dir = System.IO.Path.GetDirectoryName(full);
 			string file = System.IO.Directory.Exists(dir)
-				? System.IO.Directory.GetFiles(dir, System.IO.Path.GetFileName(full) + ".*").Where(f => !f.EndsWith(".meta")).OrderBy(f => f).FirstOrDefault() : null;
+				? System.IO.Directory.GetFiles(dir, System.IO.Path.GetFileName(full) + ".*").OrderBy(f => f).FirstOrDefault() : null;
 			Object asset = null;
 			string name = System.IO.Path.GetFileName(path);
 			switch (file == null ? "" : System.IO.Path.GetExtension(file).ToLowerInvariant()) {
-				case ".txt": case ".xml": case ".bytes":
+				case ".txt": case ".xml":
 					asset = new TextAsset { text = System.IO.File.ReadAllText(file), name = name }; break;
 				case ".png":
 					byte[] png = System.IO.File.ReadAllBytes(file);

@@ -136,17 +136,11 @@ namespace UnityEngine
 			return default(T);
 		}
 
-		/// <summary>Finds an active scene object by name; "a/b" walks down from a root.</summary>
+		/// <summary>Finds an active scene object by name.</summary>
 		public static GameObject Find(string name)
 		{
-			string[] path = name.Split('/');
-			foreach (GameObject go in Engine.objects.ToArray()) {
-				if (!go || !go.activeInHierarchy || go.name != path[path.Length - 1]) continue;
-				Transform t = go.transform;
-				int i = path.Length - 2;
-				for (; i >= 0 && t.parent != null && t.parent.name == path[i]; i--) t = t.parent;
-				if (i < 0) return go;
-			}
+			foreach (GameObject go in Engine.objects.ToArray())
+				if (go && go.activeInHierarchy && go.name == name) return go;
 			return null;
 		}
 
@@ -161,7 +155,7 @@ namespace UnityEngine
 				MethodInfo m = (value != null ? Engine.FindMethod(c.GetType(), methodName, value.GetType()) : null) ?? Engine.FindMethod(c.GetType(), methodName, true);
 				if (m == null) continue;
 				received = true;
-				Engine.Call(c, m, m.GetParameters().Length == 1 ? new[] { value } : null);
+				Engine.Call(c, m, m.GetParameters().Length == 1 && value != null ? new[] { value } : null);
 			}
 			if (!received && options == SendMessageOptions.RequireReceiver)
 				Debug.LogError("SendMessage " + methodName + " has no receiver!");
@@ -179,7 +173,6 @@ namespace UnityEngine
 
 		public Component GetComponent(Type type) { return _gameObject.GetComponent(type); }
 		public T GetComponent<T>() { return _gameObject.GetComponent<T>(); }
-		public T[] GetComponents<T>() { return _gameObject.GetComponents<T>(); }
 		public T GetComponentInChildren<T>() { return _gameObject.GetComponentInChildren<T>(); }
 		public T[] GetComponentsInChildren<T>(bool includeInactive = false) { return _gameObject.GetComponentsInChildren<T>(includeInactive); }
 		public T GetComponentInParent<T>() { return _gameObject.GetComponentInParent<T>(); }
@@ -189,9 +182,6 @@ namespace UnityEngine
 		public ParticleSystem particleSystem { get { return GetComponent<ParticleSystem>(); } }
 		public Renderer renderer { get { return GetComponent<Renderer>(); } }
 
-		public void SendMessage(string methodName) { _gameObject.SendMessage(methodName); }
-		public void SendMessage(string methodName, object value) { _gameObject.SendMessage(methodName, value); }
-		public void SendMessage(string methodName, object value, SendMessageOptions options) { _gameObject.SendMessage(methodName, value, options); }
 	}
 
 	public class Behaviour : Component

@@ -10,15 +10,13 @@ namespace UnityEngine
 	{
 		public Vector2 velocity;
 		public float angularVelocity;
-		public float mass = 1f;
 
-		public void AddForce(Vector2 force) { velocity += force / mass * Time.deltaTime; }
+		public void AddForce(Vector2 force) { velocity += force * Time.deltaTime; }
 	}
 
 	public abstract class Collider2D : Behaviour
 	{
 		public bool isTrigger;
-		public Vector2 offset;
 
 		public Rigidbody2D attachedRigidbody { get { return GetComponentInParent<Rigidbody2D>(); } }
 
@@ -54,7 +52,7 @@ namespace UnityEngine
 		internal override void Corners(out Vector2 min, out Vector2 max)
 		{
 			Vector3 s = transform.lossyScale;
-			Vector2 c = transform.TransformPoint(offset);
+			Vector2 c = transform.TransformPoint(Vector3.zero);
 			Vector2 half = new Vector2(Math.Abs(size.x * s.x), Math.Abs(size.y * s.y)) / 2;
 			min = c - half;
 			max = c + half;
@@ -70,7 +68,7 @@ namespace UnityEngine
 
 		internal override void Corners(out Vector2 min, out Vector2 max)
 		{
-			Vector2[] world = points.Select(p => (Vector2)transform.TransformPoint(p + offset)).ToArray();
+			Vector2[] world = points.Select(p => (Vector2)transform.TransformPoint(p)).ToArray();
 			min = new Vector2(world.Min(p => p.x), world.Min(p => p.y));
 			max = new Vector2(world.Max(p => p.x), world.Max(p => p.y));
 		}

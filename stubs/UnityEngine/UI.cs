@@ -51,16 +51,14 @@ namespace UnityEngine.UI
 		public Sprite sprite;
 	}
 
-	public class Selectable : MonoBehaviour { }
-
-	public class Button : Selectable
+	public class Button : MonoBehaviour
 	{
 		public class ButtonClickedEvent : UnityEvent { }
 		[NonSerialized] ButtonClickedEvent _onClick = new ButtonClickedEvent();
-		public ButtonClickedEvent onClick { get { return _onClick; } set { _onClick = value; } }
+		public ButtonClickedEvent onClick { get { return _onClick; } }
 	}
 
-	public class Scrollbar : Selectable
+	public class Scrollbar : MonoBehaviour
 	{
 		public float size;
 	}
