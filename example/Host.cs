@@ -78,7 +78,11 @@ public static class Host
 			case "destroy": UnityEngine.Object.Destroy(Find(rest)); Engine.Frame(); return "";
 			case "fsm": Find(words[1]).GetComponent<PlayMakerFSM>().FsmVariables.GetFsmBool(words[2]).Value = bool.Parse(words[3]); Engine.Frame(); return "";
 			case "active": Find(words[1]).SetActive(bool.Parse(words[2])); Engine.Frame(); return "";
-			case "move": Find(words[1]).transform.position = new Vector3(Number(words[2]), Number(words[3]), Find(words[1]).transform.position.z); Engine.Frame(); return "";
+			case "move":
+				Transform moved = Find(words[1]).transform;
+				moved.position = new Vector3(Number(words[2]), Number(words[3]), moved.position.z);
+				Engine.Frame();
+				return "";
 			case "show": return Show(Find(rest));
 			case "save": return Save();
 			default: return "unknown command: " + words[0] + "\n";
