@@ -119,7 +119,7 @@ public static partial class Scenes
 		GameObject gate = Make("ParentalGatePopup", popups);
 		PopupAnimator(gate);
 		Label("TextOp", gate, "");
-		for (int i = 1; i <= 3; i++) Label("Text", Make("ParentalGateAnswer" + i, gate, typeof(Button)), "");
+		for (int i = 1; i <= 3; i++) Label("ParentalGateAnswer" + i + "Text", Make("ParentalGateAnswer" + i, gate, typeof(Button)), "");
 		ParentalGateController gateController = Add<ParentalGateController>(gate, g => g.PopupName = "ParentalGatePopup");
 
 		foreach (GameObject root in new[] { manager.PopupTablette, manager.PopupMobile }) {

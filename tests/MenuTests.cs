@@ -55,6 +55,10 @@ public class MenuTests
 		// A locale with no file, then back to the one that was loaded.
 		Play.Run("send LangManager ChangeLang xx_XX", "send LangManager ChangeLang en_US");
 		Assert.Equal("The adventures of Francois and Spark", Play.Get<Text>("Title").text);
+		// A first start on a system language other than the three gets en_US.
+		Play.Start("scn_main_menu", null, "--lang", "German");
+		Assert.Equal("The adventures of Francois and Spark", Play.Get<Text>("Title").text);
+		Assert.Equal("en_US", Play.Save.Local);
 	}
 
 	[Fact]

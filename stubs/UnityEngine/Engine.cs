@@ -415,7 +415,7 @@ namespace UnityEngine
 		internal static void Reset() { timeScale = 1f; deltaTime = time = realtimeSinceStartup = 0; frameCount = 0; }
 	}
 
-	public enum SystemLanguage { English, French, Spanish }
+	public enum SystemLanguage { English, French, Spanish, German }
 
 	public enum RuntimePlatform { Android, LinuxPlayer }
 
