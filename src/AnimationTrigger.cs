@@ -8,7 +8,6 @@ public class AnimationTrigger : MonoBehaviour
 	
 	public void OnTriggerEnter2D (Collider2D coll)
 	{
-            // The animator stays for the exit event; a second collider entering replaces it.
             _animator = coll.gameObject.GetComponentInChildren<Animator>();
             if (_animator)
             {
@@ -22,6 +21,8 @@ public class AnimationTrigger : MonoBehaviour
     
 	public void OnTriggerExit2D (Collider2D coll)
 	{
+		// The stop goes to the animator of the collider that leaves, not of the last one in.
+		_animator = coll.gameObject.GetComponentInChildren<Animator>();
 		if (_animator)
 		{
 			// The animator needs a matching "stop" trigger, for example stopWave for Wave.

@@ -67,19 +67,18 @@ public class CameraRailFollower : MonoBehaviour
     }
 
     /// <summary>
-    /// The scan assumes points are sorted by rising x and that the camera lies strictly inside
-    /// them. Left of the first point gives index -1, and past the last point the loop runs beyond
-    /// the array.
+    /// The scan assumes points are sorted by rising x. Left of the first point or past the last
+    /// one, both borders are that end point, so the camera takes its height.
     /// </summary>
     private void lookForBorder()
     {
         float x = cam.transform.position.x;
         int i = 0;
         
-        while (points[i].x <= x) i++;
+        while (i < points.Length && points[i].x <= x) i++;
         
-        leftBorderId = (i-1);
-        rightBorderId = i;
+        leftBorderId = System.Math.Max(i-1, 0);
+        rightBorderId = System.Math.Min(i, points.Length-1);
     }
 
     public float calculateY()

@@ -215,7 +215,10 @@ public class CameraTargetFollower : MonoBehaviour {
 	/// time is a per-frame progress step like speedChangeTarget, not a duration.
 	/// </summary>
 	public void ChangeTargetWithSpeed(GameObject nextFollow, float time) {
-		_previousSpeedChangeTarget = speedChangeTarget;
+		// A speed saved by a blend still running stays the one to put back.
+		if (System.Math.Abs(_previousSpeedChangeTarget) <= 0.01) {
+			_previousSpeedChangeTarget = speedChangeTarget;
+		}
 		speedChangeTarget = time;
 		ChangeTarget (nextFollow);
 	}

@@ -108,11 +108,11 @@ public class Character : MonoBehaviour, ICharacter
     {
         if (replace)
         {
-            // Changes only a local copy, so the position is never written and the body stops where
-            // it is.
+            // Puts the body exactly on the target x, where it may have stopped short or past.
             Vector3 euh = transform.localPosition;
 
             euh.Set(_destination.x, transform.localPosition.y, transform.localPosition.z);
+            transform.localPosition = euh;
         }
         
         Stop();
@@ -350,6 +350,7 @@ public class Character : MonoBehaviour, ICharacter
     {
         _rigidBody.angularVelocity = 0;
         _rigidBody.velocity = Vector2.zero;
+        _previousSpeed = Vector2.zero;
         _destination = Vector2.zero;
         _execGotoCallBack();
     }

@@ -100,6 +100,7 @@ public class CityButtonInitiliazer : MonoBehaviour {
             button.OnClicked -= ChangeFlagPosition;
         }
         DataManager.OnDataInitialized -= UpdateInAppVisibility;
+        DataManager.OnDataInitialized -= InitButtons;
     }
     private void ChangeFlagPosition(CityMapIcon linkedIcon)
     {

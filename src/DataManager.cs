@@ -59,8 +59,11 @@ public class DataManager : MonoBehaviour {
 			BinaryFormatter bf = new BinaryFormatter ();
 			// FileMode.Create overwrites the previous save.
 			FileStream file = File.Open (Application.persistentDataPath + "/" + DataFileName + _extension, FileMode.Create);
-			bf.Serialize (file, _gameData);
-			file.Close ();
+			try {
+				bf.Serialize (file, _gameData);
+			} finally {
+				file.Close ();
+			}
 		}
 	}
 
@@ -86,8 +89,11 @@ public class DataManager : MonoBehaviour {
 			BinaryFormatter bf = new BinaryFormatter ();
 			bf.Binder = new GameDataBinder ();
 			FileStream file = File.Open (Application.persistentDataPath + "/" + DataFileName + _extension, FileMode.Open);
-			this._gameData = (GameData)bf.Deserialize (file);
-			file.Close ();
+			try {
+				this._gameData = (GameData)bf.Deserialize (file);
+			} finally {
+				file.Close ();
+			}
 		} else {
 			this._gameData = new GameData();
 			this._gameData.GenerateDefaultGameData();

@@ -133,11 +133,11 @@ public class GameManager : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Only fr_FR has its own sounds; every other language uses the DefaultLanguage folder, such as
-	/// "local/en_US/sounds/".
+	/// Only fr_FR has its own sounds; every other language, or no save data loaded yet, uses the
+	/// DefaultLanguage folder, such as "local/en_US/sounds/".
 	/// </summary>
 	public static string GetResourcesPathSounds() {
-		if ( DataManager.Instance.GetGameData().Local != "fr_FR" ) {
+		if ( DataManager.Instance == null || DataManager.Instance.GetGameData() == null || DataManager.Instance.GetGameData().Local != "fr_FR" ) {
 			return GetResourcesPathByDefaultLanguage() + _sound;
 		} else {
 			return GetResourcesPathByLanguage() + _sound;

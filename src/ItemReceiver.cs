@@ -17,11 +17,11 @@ public class ItemReceiver : MonoBehaviour {
 			//change the behaviour when the item receiver is used
 			if(colliderCollector.HasItem())
 			{
-				// RemoveItem may already have sent this callback, in which case it is sent again
-				// here.
+				// RemoveItem sends this callback itself, except for items flagged not for F1.
+				bool notForF1 = colliderCollector.HasItemNotForF1;
 				CollectableItem ci = colliderCollector.RemoveItem();
 				//execute the call back
-				if(ci.callBackTarget != null && ci.callBackFunctionName != null)
+				if(notForF1 && ci.callBackTarget != null && ci.callBackFunctionName != null)
 				{
 					ci.callBackTarget.SendMessage(ci.callBackFunctionName, ci.callBackParameters);
 				}

@@ -75,6 +75,7 @@ public class MapManager : MonoBehaviour
     {
         gameObject.GetComponent<AudioSource>().Play();
         _activeCursors[indexCursorSelected].gameObject.SetActive(false);
+        _cursors[indexCursorSelected].gameObject.SetActive(true);
         indexCursorSelected = i;
         _activeCursors[i].gameObject.SetActive(true);
     }

@@ -47,7 +47,11 @@ public class MouseController : AInputController
 
     void _OnMouseUp()
     {
-        _state = STATE_UP;
+        // Only a press that was taken is released, so an ignored press does nothing.
+        if (_state == STATE_DOWN)
+        {
+            _state = STATE_UP;
+        }
     }
 
     public void Update()

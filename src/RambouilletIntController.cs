@@ -74,6 +74,8 @@ public class RambouilletIntController : LevelController {
 				Source.clip = Clips[1];
 				ParticleRain.SetActive(true);
 			}
+			// A new clip stops the source, so the floor's music is started again.
+			Source.Play();
 
 			Camera cam = Camera.main;
 

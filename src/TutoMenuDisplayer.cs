@@ -36,12 +36,13 @@ public class TutoMenuDisplayer : MonoBehaviour {
 	public void displayToken(string token) {
 		_text.text = _textMng.GetText(token);
 
-		Vector3 pos = new Vector3(transform.position.x, transform.position.y, transform.position.z);
-		// Unlike hide, this has no guard, so two calls without a hide leave the panel 200 units
-		// too low.
-		pos.y += -200;
-		transform.position = pos;
-		_textDisplayed = true;
+		// Like hide, the panel moves only when it is not shown yet.
+		if (!_textDisplayed) {
+			Vector3 pos = new Vector3(transform.position.x, transform.position.y, transform.position.z);
+			pos.y += -200;
+			transform.position = pos;
+			_textDisplayed = true;
+		}
 	}
 
 	public void hide() {

@@ -74,18 +74,18 @@ public class ZoomFactorsManager : MonoBehaviour
     }
 
     /// <summary>
-    /// Requires the camera to lie strictly between the first and last marker. Otherwise the index
-    /// goes to -1 or beyond the end of the array.
+    /// Left of the first marker or past the last one, both borders are that end marker, so the
+    /// zoom stays at its factor.
     /// </summary>
     private void lookForBorder()
     {
         float x = cam.transform.position.x;
         int i = 0;
 
-        while (positions[i] <= x) i++;
+        while (i < positions.Length && positions[i] <= x) i++;
 
-        leftBorderId = (i - 1);
-        rightBorderId = i;
+        leftBorderId = System.Math.Max(i - 1, 0);
+        rightBorderId = System.Math.Min(i, positions.Length - 1);
     }
 
     private float calculateZoomFactor()

@@ -113,6 +113,11 @@ public class MenuTests
 		Play.Run("click ButtonShowSkip");
 		Assert.False(Host.Find("ButtonShowSkip").activeSelf);
 		Assert.True(Host.Find("ButtonSkip").activeSelf);
+
+		// Played alone, before any data is loaded, it speaks with the default language's voice.
+		Host.Start("--data", DataTests.NewDataFolder(), "scn_cutscene");
+		Play.Run("frames 1", "send CutsceneReims(Clone) ShowText cutscene_reims_1");
+		Assert.True(Play.Get<AudioSource>("MainCamera").isPlaying);
 	}
 
 	// The parental gate's button holding the sum, or one that does not.

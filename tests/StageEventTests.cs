@@ -99,6 +99,7 @@ public class StageEventTests
 		Assert.Equal("BorderRight2", Play.Get<CameraTargetFollower>("MainCamera").rightBorder.name);
 		Assert.Equal("Floor2", Play.Get<CameraRailFollower>("MainCamera").EdgeCollider2D.name);
 		Assert.Equal("rain", Play.Get<AudioSource>("Source").clip.name);
+		Assert.True(Play.Get<AudioSource>("Source").isPlaying);
 		Assert.True(Host.Find("ParticleRain").activeSelf);
 		Assert.Equal("Particles", Play.Get<Renderer>("ParticleRain").sortingLayerName);
 		Play.Run("send LevelController GoToFloor 0", "frames 1");

@@ -65,6 +65,8 @@ public class StageTests
 		Play.Start("scn_reims_ext", null, "--keyboard");
 		Play.Run("key RIGHT 60");
 		Assert.True(Position("Francois").x > 0.3f);
+		Play.Run("frames 1", "key RIGHT 1");
+		Assert.True(Play.Get<Rigidbody2D>("Francois").velocity.x < 0.1f);
 		Play.Run("frames 1");
 		float stopped = Position("Francois").x;
 		Play.Run("key LEFT 60");
@@ -94,6 +96,13 @@ public class StageTests
 		Play.Run("mouse down 0 0", "wait 1", "mouse up", "frames 2");
 		Engine.PointerOverUI = false;
 		Assert.Equal(x, Position("Francois").x);
+		// Nor does a tap over UI while he walks stop him.
+		Play.Run("mouse down -10 0", "mouse up", "frames 10");
+		Engine.PointerOverUI = true;
+		Play.Run("mouse down 0 0", "mouse up");
+		Engine.PointerOverUI = false;
+		Play.Run("wait 8");
+		Assert.Equal(-10f, Position("Francois").x, 0);
 	}
 
 	[Fact]
@@ -143,6 +152,14 @@ public class StageTests
 		Assert.Equal(x, Position("MainCamera").x, 2);
 		Play.Run("send LevelController ActivateCameraFollow", "wait 1");
 		Assert.True(Position("MainCamera").x < -20);
+
+		// Past either end of the rail and the zoom markers, the end's height and zoom hold.
+		Play.Run("send LevelController DeactivateCameraFollow false", "move MainCamera 150 0", "frames 1");
+		Assert.Equal(1f, Position("MainCamera").y);
+		Assert.Equal(6f, camera.orthographicSize);
+		Play.Run("move MainCamera -150 0", "frames 1");
+		Assert.Equal(1f, Position("MainCamera").y);
+		Assert.Equal(5f, camera.orthographicSize);
 	}
 
 	[Fact]
@@ -215,7 +232,7 @@ public class StageTests
 		Assert.True(LevelFsm.FsmVariables.GetFsmBool("KeyGrabbed").Value);
 		Assert.Equal("GraphicInventory", Host.Find("Key").transform.parent.name);
 		Assert.Equal(1, Play.Get<Inventory>("Inventory").GetSize());
-		Assert.Contains("ERROR: This item : Key is already in the inventory", Engine.Log);
+		Assert.DoesNotContain("ERROR: This item : Key is already in the inventory", Engine.Log);
 	}
 
 	[Fact]
@@ -241,8 +258,12 @@ public class StageTests
 		Assert.Equal(y + 300, Position("TextTutoDisplayer").y);
 		Play.Run("send LevelController HideTutoText");
 		Assert.Equal(y, Position("TextTutoDisplayer").y);
-		Play.Run("send LevelController DisplayTutoMenu reims_ext_menu");
+		y = Position("TutoMenuDisplayer").y;
+		Play.Run("send LevelController DisplayTutoMenu reims_ext_menu", "send LevelController DisplayTutoMenu reims_ext_menu");
 		Assert.Equal("Touche Spark pour jouer avec lui.", Play.Get<Text>("TextTutoMenu").text);
+		Assert.Equal(y - 200, Position("TutoMenuDisplayer").y);
+		Play.Run("send LevelController HideTutoMenu");
+		Assert.Equal(y, Position("TutoMenuDisplayer").y);
 
 		Play.Run("send LevelController ActivateCinemascope");
 		Assert.False(Play.Get<MouseController>("InputManager").enabled);
