@@ -18,10 +18,9 @@ public class ItemReceiver : MonoBehaviour {
 			if(colliderCollector.HasItem())
 			{
 				// RemoveItem sends this callback itself, except for items flagged not for F1.
-				bool notForF1 = colliderCollector.HasItemNotForF1;
 				CollectableItem ci = colliderCollector.RemoveItem();
 				//execute the call back
-				if(notForF1 && ci.callBackTarget != null && ci.callBackFunctionName != null)
+				if(colliderCollector.HasItemNotForF1 && ci.callBackTarget != null && ci.callBackFunctionName != null)
 				{
 					ci.callBackTarget.SendMessage(ci.callBackFunctionName, ci.callBackParameters);
 				}
