@@ -1,4 +1,3 @@
-using System.Runtime.CompilerServices;
 using UnityEngine;
 
 public class FrancoisAnimatorController : MonoBehaviour
@@ -9,15 +8,15 @@ public class FrancoisAnimatorController : MonoBehaviour
 
 	public void Start()
 	{
-		_animator = base.GetComponent<Animator>();
+		_animator = GetComponent<Animator>();
 	}
 
 	public void LoseHat()
 	{
 		_animator.Play("Idle");
-		GameObject gameObject = GameObject.Find("hat");
+		GameObject hatObject = GameObject.Find("hat");
 		// Cached so SetAlphaHat can restore it; until LoseHat runs this stays null.
-		hat = gameObject.GetComponent<SpriteRenderer>();
+		hat = hatObject.GetComponent<SpriteRenderer>();
 		// Color32 takes alpha as a byte: 0 hides, 255 is opaque.
 		Color32 color = hat.color;
 		color.a = 0;

@@ -1,6 +1,4 @@
-using System;
 using UnityEngine;
-using Random = UnityEngine.Random;
 
 
 public class ResetDataAccess : MonoBehaviour

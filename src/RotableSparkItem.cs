@@ -1,4 +1,3 @@
-using System.Runtime.CompilerServices;
 using UnityEngine;
 
 [RequireComponent(typeof(SpriteRenderer))]
@@ -16,7 +15,7 @@ public class RotableSparkItem : MonoBehaviour
 
 	public void Awake()
 	{
-		_spriteRenderer = base.GetComponent<SpriteRenderer>();
+		_spriteRenderer = GetComponent<SpriteRenderer>();
 	}
 
 	public void TurnLeft()
