@@ -72,7 +72,7 @@ public class AngersExtController : LevelController
     public void MoveKeyBeginning()
     {
         if (_source == null)
-            _source = gameObject.AddComponent<AudioSource>() as AudioSource;
+            _source = gameObject.AddComponent<AudioSource>();
 
         _source.PlayOneShot(SoundKey);
 
@@ -130,7 +130,7 @@ public class AngersExtController : LevelController
 
             // The hop time shrinks toward TimeEnd. With 10 switches, 1 left, and times 0.1 to 1, a
             // hop takes 0.19.
-            _timeCurrent = Mathf.Lerp(TimeEnd, TimeStart, (float)_currentSwitch / (float)NumberSwitch);
+            _timeCurrent = Mathf.Lerp(TimeEnd, TimeStart, (float)_currentSwitch / NumberSwitch);
         }
         else
         {

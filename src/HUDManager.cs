@@ -32,10 +32,10 @@ public class HUDManager : MonoBehaviour
 			if (a.name == "Cinemascope")
 			{
 				_cinemascope = a;
-				Cinemascope _scope = _cinemascope.gameObject.GetComponent<Cinemascope>() as Cinemascope;
+				Cinemascope scope = _cinemascope.gameObject.GetComponent<Cinemascope>();
 
-				_scope.OnCinemascopeInComplete += CinemascopeInComplete;
-				_scope.OnCinemascopeOutComplete += CinemascopeOutComplete;
+				scope.OnCinemascopeInComplete += CinemascopeInComplete;
+				scope.OnCinemascopeOutComplete += CinemascopeOutComplete;
 			}
 		}
 
@@ -164,10 +164,10 @@ public class HUDManager : MonoBehaviour
 	public void OnDestroy()
 	{
 		// Assumes Awake found the Cinemascope child; otherwise _cinemascope is null here.
-		Cinemascope _scope = _cinemascope.gameObject.GetComponent<Cinemascope>() as Cinemascope;
+		Cinemascope scope = _cinemascope.gameObject.GetComponent<Cinemascope>();
 
-		_scope.OnCinemascopeInComplete -= CinemascopeInComplete;
-		_scope.OnCinemascopeOutComplete -= CinemascopeOutComplete;
+		scope.OnCinemascopeInComplete -= CinemascopeInComplete;
+		scope.OnCinemascopeOutComplete -= CinemascopeOutComplete;
 	}
 
 	public void SetEnableButtonSwitch(bool active)

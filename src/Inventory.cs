@@ -51,7 +51,7 @@ public class Inventory : AInventory {
 
 			// Sets the level FSM bool "<object name>Grabbed", e.g. an object named Key sets
 			// "KeyGrabbed".
-			_levelFSM.FsmVariables.GetFsmBool(""+item.name+"Grabbed").Value = true;
+			_levelFSM.FsmVariables.GetFsmBool(item.name+"Grabbed").Value = true;
 			return true;
 		}else{
 			return false;
