@@ -135,7 +135,6 @@ public class CityButton : MonoBehaviour
 		if (OnClicked != null)
 		{
 			_audioSource.clip = FirstClick;
-			this.gameObject.GetComponent<AudioSource>().clip = FirstClick;
 			_audioSource.Play();
 
 			OnClicked(LinkedIcon);
@@ -158,7 +157,6 @@ public class CityButton : MonoBehaviour
 			if(OnBlockedCity != null)
 			{
 				_audioSource.clip = SecondClick;
-				this.gameObject.GetComponent<AudioSource>().clip = SecondClick;
 				_audioSource.Play();
 
 				OnBlockedCity(null);

@@ -35,8 +35,7 @@ public class DisplayPhoto : MonoBehaviour
 	{
 		for(int i=0; i<_photoViews.Count; i++)
 		{
-			GameObject myObjectToDestroy = _photoViews[i].gameObject;
-			Destroy(myObjectToDestroy);
+			Destroy(_photoViews[i]);
 		}
 		_photoViews.Clear();
 		

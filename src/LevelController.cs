@@ -46,7 +46,6 @@ public class LevelController : MonoBehaviour {
 		_targetFollower = FindObjectOfType<CameraTargetFollower>();
 		_spark = FindObjectOfType<Spark>();
 		_hud = FindObjectOfType<HUDManager>();
-		_targetFollower = FindObjectOfType<CameraTargetFollower>();
 		FSM = GetComponent<PlayMakerFSM>();
 		
 		// Hides the switch button up front so a missing or unknown StartingCharacterName leaves no
@@ -272,7 +271,7 @@ public class LevelController : MonoBehaviour {
 	/// The rail follower can be kept running while only target following is stopped.
 	/// </summary>
 	public void DeactivateCameraFollow(bool deactivateRail=true){
-		Camera cam = Camera.main.camera;
+		Camera cam = Camera.main;
 		CameraTargetFollower cf = cam.GetComponent<CameraTargetFollower>();
 		cf.enabled = false;
 		if(deactivateRail){
@@ -281,7 +280,7 @@ public class LevelController : MonoBehaviour {
 		}
 	}
 	public void ActivateCameraFollow(){
-		Camera cam = Camera.main.camera;
+		Camera cam = Camera.main;
 		CameraTargetFollower cf = cam.GetComponent<CameraTargetFollower>();
 		cf.enabled = true;
 		CameraRailFollower cr = cam.GetComponent<CameraRailFollower>();

@@ -100,9 +100,6 @@ public class MenuManager : MonoBehaviour
 		// Depends on LoadDate having created one MenuFriseDate per page, in page order.
 		_makeFrise.GetComponentsInChildren<MenuFriseDate>()[_index].actived = true;
 
-		_title = menuTitle.GetComponent<Text>();
-		_description = menuDescription.GetComponent<Text>();
-		
 		_displayHiddenObject.setDependency(_displayPhoto, _hiddenObject);
 
 

@@ -34,10 +34,9 @@ public class MouseController : AInputController
     {
         // The skip event fires even when the press lands on UI.
         OnSkipAction();
-        int i = -1;
-        i = 0;
+        int pointerId = 0;
         // Presses over UI are ignored, so menus do not move the hero.
-        if (_eventSystem.IsPointerOverGameObject(i))
+        if (_eventSystem.IsPointerOverGameObject(pointerId))
         {
           return;
         }
