@@ -109,10 +109,10 @@ public class Character : MonoBehaviour, ICharacter
         if (replace)
         {
             // Puts the body exactly on the target x, where it may have stopped short or past.
-            Vector3 euh = transform.localPosition;
+            Vector3 position = transform.localPosition;
 
-            euh.Set(_destination.x, transform.localPosition.y, transform.localPosition.z);
-            transform.localPosition = euh;
+            position.Set(_destination.x, transform.localPosition.y, transform.localPosition.z);
+            transform.localPosition = position;
         }
         
         Stop();

@@ -42,8 +42,8 @@ public class CityButtonInitiliazer : MonoBehaviour {
             {
                 if (cityData.Name == button.CityName)
                 {
-                    // State 0 means locked; any other value is unlocked.
-                    if (cityData.State == 0)
+                    // NotUnlocked means locked; any other state is unlocked.
+                    if (cityData.State == CityData.CityState.NotUnlocked)
                     {
                         button.SetState(CityButton.ButtonState.LOCKED);
                     }

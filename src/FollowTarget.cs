@@ -12,7 +12,7 @@ public class FollowTarget : MonoBehaviour {
 	public Animator TeleportationSpark;
 	public AudioClip TeleportationAudio;
 
-	//distance minimale pour entrer dans la phase de t√©l√©portation
+	//distance minimale pour entrer dans la phase de téléportation
 	public float teleportation = 12;
 
 	//distance minimale du jumba avec le joueur ( en x )

@@ -71,7 +71,7 @@ public class TextManager : MonoBehaviour {
 				token = temp[0];
 				text = temp[1];
 				//rajoute seulement au dictionaire des token qui n'existent pas deja
-				//Ã©viten de rajoute les meme token de differents fichier textes
+				//éviten de rajoute les meme token de differents fichier textes
 				if(!_textTable.ContainsKey(token.ToUpper())){
 					_textTable.Add(token.ToUpper(), text);
 				}
